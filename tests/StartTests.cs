@@ -116,7 +116,7 @@ public class StartTests
         string output = Game.Run("wait 30");
         Assert.InRange(output.Split("analytics: GamePlayTime").Length - 1, 2, 3);
         Assert.True(Game.User.playerStep > 3);
-        Game.Run("wait 1.1");
+        Game.Run("wait 2.1");
         int step = Game.User.playerStep;
         double coins = Game.User.PlayerCoinMount;
 

@@ -531,7 +531,7 @@ public class UserInfo : MonoBehaviour {
 					PlayerPrefs.SetFloat(strItemTime, _playerItemCurTime[i]);
 				}
 
-				if(i < 7)
+				if(i < 8)
 				{
 					strCoustum = "CoustumEnable" + i;
 					PlayerPrefs.SetInt(strCoustum, _playerCostumEnable[i]);
