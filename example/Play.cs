@@ -80,7 +80,7 @@ public static class Play
         Engine.Call(click.target, click.method, button);
     }
 
-    // What a tab behind the one that is up holds is not on screen.
+    // What a tab behind the one that is up holds is not on screen, nor is a label faded out.
     static bool OnScreen(GameObject go)
     {
         for (Transform t = go.transform; t != null; t = t.parent)
@@ -96,7 +96,7 @@ public static class Play
         foreach (GameObject go in shown)
         {
             UILabel label = go.GetComponent<UILabel>();
-            if (label != null && label.text != "") Engine.Out.WriteLine(go.name + ": " + label.text.Replace("\n", " "));
+            if (label != null && label.text != "" && label.alpha > 0) Engine.Out.WriteLine(go.name + ": " + label.text.Replace("\n", " "));
         }
         Engine.Out.WriteLine("popups: " + string.Join(" ", shown.Where(GameScene.Popups.Contains).Select(go => go.name)));
         Engine.Out.WriteLine("buttons: " + string.Join(" ", shown.Where(go => go.GetComponent<Click>() != null
