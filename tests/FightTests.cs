@@ -27,7 +27,7 @@ public class FightTests
         Assert.Contains(Game.Label("EnemyNameLabel"), Enumerable.Range(215, 24).Select(Game.Text));
         Assert.True(enemy.fVital < enemy.fVitalMax);
         Assert.Equal(enemy.fVital.ToString("N0"), Game.Label("VitalLabel"));
-        Assert.Equal(1f, Game.Hero.sliderVital.GetComponent<UISlider>().value * enemy.fVitalMax / enemy.fVital, 3);
+        Assert.Equal((float)enemy.fVital / enemy.fVitalMax, Game.Hero.sliderVital.GetComponent<UISlider>().value, 3);
         Assert.StartsWith("OPMAttack", Game.Hero._playerSprite.GetComponent<Animator>().state);
 
         double coins = Game.User.PlayerCoinMount;
