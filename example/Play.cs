@@ -80,7 +80,7 @@ public static class Play
         Engine.Call(click.target, click.method, button);
     }
 
-    // What a tab behind the one that is up holds is not on screen, nor is a label faded out.
+    // What a tab behind the one that is up holds is not on screen.
     static bool OnScreen(GameObject go)
     {
         for (Transform t = go.transform; t != null; t = t.parent)
@@ -93,6 +93,7 @@ public static class Play
     static void Show()
     {
         GameObject[] shown = Engine.Active().Where(OnScreen).ToArray();
+        // A label faded out is not on screen either.
         foreach (GameObject go in shown)
         {
             UILabel label = go.GetComponent<UILabel>();
