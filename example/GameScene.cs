@@ -95,7 +95,8 @@ public static class GameScene
         opm._clipForGameView = Clips(6);
 
         Add<Camera>("MainCamera", null).gameObject.tag = "MainCamera";
-        user._goGoogle = Add<googlePlayManager>("Google", null).gameObject;
+        googlePlayManager google = Add<googlePlayManager>("Google", null);
+        user._goGoogle = google.gameObject;
 
         // The game view: the hero, his helpers, the vehicles, the enemy and the effects' templates.
         GameObject view = user._goGameViewRef = Make("GameView", null);
@@ -186,6 +187,7 @@ public static class GameScene
         Button("BtnLoad", settingView, setting, "OnPushCloudLoad");
         setting._goLoad = Confirm("LoadConfirm", settingView, setting, "OnPushCloudLoadDone", "OnPushCloudLoadCansel");
         Button("BtnAchievement", settingView, setting, "OnPushAchivement");
+        Button("BtnLeaderboard", settingView, google, "SpecialShowLeaderBoard");
         Button("BtnFacebook", settingView, setting, "OnPushFacebookBtn");
         Button("BtnRate", settingView, setting, "OnPushRateBtn");
         Button("BtnClose", settingView, setting, "OnPushClose");

@@ -42,6 +42,7 @@ public class ServiceTests
 
         Game.Run("tap BtnSetting");
         Assert.Contains("achievements shown", Game.Run("tap BtnAchievement"));
+        Assert.Contains("leaderboards shown", Game.Run("tap BtnLeaderboard"));
         Assert.Contains(FacebookPage, Game.Run("tap BtnFacebook"));
         Assert.Contains(StorePage, Game.Run("tap BtnRate"));
         Game.Run("tap BtnInit");
