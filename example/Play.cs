@@ -4,12 +4,14 @@
 //   tap NAME       a click on the active button of that name (refused when missing, inactive or disabled)
 //   touch          a tap on the screen
 //   key escape     the Escape (back) key
-//   show           the labels on screen, the popups up, the buttons one can tap, the hero and the enemies
+//   show           the labels on screen, the popups up, the buttons one can tap, the game view's sub-heroes,
+//                  vehicles and effects (and slow motion), the hero and the enemies
 //   quit           quits the game
 using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Play
@@ -102,6 +104,9 @@ public static class Play
         Engine.Out.WriteLine("popups: " + string.Join(" ", shown.Where(GameScene.Popups.Contains).Select(go => go.name)));
         Engine.Out.WriteLine("buttons: " + string.Join(" ", shown.Where(go => go.GetComponent<Click>() != null
             && go.GetComponent<BoxCollider>().enabled).Select(go => go.name)));
+        Engine.Out.WriteLine("view: " + string.Join(" ", shown.Select(go => go.name).Where(name => Regex.IsMatch(name,
+            "^(SubHero[0-9]|Vehicle[0-9]|TouchEffect|HitEffect|BossDead|MedalEffect|UpgradeEffect|CostumeEffect|FeverAnimation)$"))
+            .Concat(Time.timeScale < 1f ? new[] { "slow motion" } : new string[0])));
         OnePushMan opm = UserInfo.GetInstance().GetComponent<OnePushMan>();
         Engine.Out.WriteLine("hero: x " + opm._playerSprite.transform.localPosition.x.ToString("F1") + ", "
             + (opm.isTriggerEnemy ? "fighting, " : "running, ") + opm._playerSprite.GetComponent<Animator>().state);

@@ -48,15 +48,14 @@ public class FightTests
         Game.Until(() => Game.User.playerStep == 21, 5);
         Assert.Equal(0.5f, Time.timeScale);
         Assert.Equal(0, Game.User._iMinionGenerator);
-        Assert.True(Game.Shown("BossDead"));
+        Assert.EndsWith(" BossDead slow motion", Game.View());
         Assert.Equal(1, Game.User.PlayerMedalMount);
-        Game.Until(() => Game.Shown("MedalEffect"), 1);
+        Game.Until(() => Game.View().Contains(" MedalEffect"), 1);
 
         Game.Until(() => Game.Hero._playerSprite.transform.localPosition.x < -20, 2);
         Assert.True(Game.Shown("Transition"));
         Game.Run("wait 1.5");
-        Assert.Equal(1f, Time.timeScale);
-        Assert.False(Game.Shown("BossDead"));
+        Assert.DoesNotMatch("BossDead|slow motion", Game.View());
         Game.Until(() => Game.User._iMinionGenerator == 1 && Game.Enemy != null, 2);
         Game.Until(() => Game.Hero.isTriggerEnemy, 4);
         Assert.Equal(0f, Game.Hero._playerSprite.transform.localPosition.x);
@@ -116,12 +115,12 @@ public class FightTests
 
         Game.Run("tap BtnFever", "wait 1");
         Assert.Equal(1, Game.User._iFeaverEnable);
-        Assert.True(Game.Shown("FeverAnimation"));
+        Assert.Contains(" FeverAnimation", Game.View());
         Assert.True(DamageTexts().Length >= 10);
         Assert.Equal("7.0Sec", Game.Label("FeverLabel"));
         Game.Until(() => Game.User._iFeaverEnable == 0, 7.2f);
         Game.Run("wait 0.02");
-        Assert.False(Game.Shown("FeverAnimation"));
+        Assert.DoesNotContain("FeverAnimation", Game.View());
         Assert.EndsWith("%", Game.Label("FeverLabel"));
     }
 
@@ -131,12 +130,10 @@ public class FightTests
         Game.StartSaved(("playerStage", 5));
         Game.Until(() => Game.Hero.isTriggerEnemy, 3);
         Game.Run("tap BtnAttack", "touch", "wait 0.1");
-        Assert.True(Game.Shown("TouchEffect"));
-        Assert.True(Game.Shown("HitEffect"));
+        Assert.Matches(" TouchEffect.* HitEffect", Game.View());
         Assert.True(Game.Shown("DamageText"));
         Game.Run("key escape", "wait 1.2");
-        Assert.False(Game.Shown("TouchEffect"));
-        Assert.False(Game.Shown("HitEffect"));
+        Assert.DoesNotMatch("TouchEffect|HitEffect", Game.View());
         Assert.False(Game.Shown("DamageText"));
     }
 

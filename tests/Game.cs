@@ -74,6 +74,9 @@ static class Game
         }
     }
 
+    // The `view:` line of `show`: the game view's sub-heroes, vehicles and effects up, and slow motion.
+    public static string View() { return Run("show").Split('\n').Single(line => line.StartsWith("view: ")).TrimEnd('\r'); }
+
     public static MinionObject Enemy { get { return UnityEngine.Object.FindObjectsOfType<MinionObject>().FirstOrDefault(); } }
 
     public static string Text(int id) { return User.GetStringWithID(id); }

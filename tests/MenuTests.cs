@@ -74,8 +74,7 @@ public class MenuTests
     {
         Game.StartSaved(("PlayerCoinMount", "10000"), ("VehicleLevel0", 6));
         Game.Run("wait 1.2");
-        Assert.True(Game.Shown("Vehicle0"));
-        Assert.False(Game.Shown("Vehicle1"));
+        Assert.EndsWith(" Vehicle0", Game.View());
         Assert.False(Game.Enabled("Up11"));
         Assert.Equal(Game.Text(49), Game.Label("Row11.Buy"));
 
@@ -87,7 +86,7 @@ public class MenuTests
         Assert.True(Game.Enabled("Up11"));
         Game.Run("tap Up11");
         Assert.Equal(1, Game.User._iVehicleLevel[1]);
-        Assert.True(Game.Shown("Vehicle1"));
+        Assert.EndsWith(" Vehicle0 Vehicle1 UpgradeEffect", Game.View());
         Assert.Equal(10000 - price - 1500, Game.User.PlayerCoinMount, 2);
 
         ComponentUpgrade row = Game.Find("Row10").GetComponent<ComponentUpgrade>();
@@ -114,13 +113,13 @@ public class MenuTests
         Game.Run("tap Up20", "wait 0.4");
         Assert.Equal(400, Game.User.PlayerMedalMount);
         Assert.Equal(0, Game.User._playerCostumSet);
-        Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<SubHero>().Length);
+        Assert.StartsWith("view: SubHero0 SubHero1 Vehicle0", Game.View());
         Assert.Equal(Game.Text(45), Game.Label("Row20.Desc"));
 
         Game.Run("tap Up27", "wait 0.4");
         Assert.Equal(70, Game.User.PlayerMedalMount);
         Assert.Equal(7, Game.User._playerCostumSet);
-        Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<SubHero>().Length);
+        Assert.StartsWith("view: SubHero0 SubHero1 SubHero2 Vehicle0", Game.View());
         Game.Run("tap Up20", "wait 0.4");
         Assert.Equal(0, Game.User._playerCostumSet);
         Game.Run("tap Up20", "wait 0.4");

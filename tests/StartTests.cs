@@ -60,9 +60,7 @@ public class StartTests
         Assert.Equal("x42", Game.Label("MedalLabel"));
         Assert.Equal("LV.7", Game.Label("LevelLabel"));
         Assert.Equal("스테이지 3 - 37단계", Game.Label("StageLabel"));
-        Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<SubHero>().Length);
-        Assert.True(Game.Shown("Vehicle3"));
-        Assert.False(Game.Shown("Vehicle2"));
+        Assert.Equal("view: SubHero0 SubHero1 Vehicle0 Vehicle3", Game.View());
     }
 
     [Fact]
