@@ -1,7 +1,9 @@
 // Stand-in for Google Play Games (sign-in, leaderboards, achievements, saved games). Authenticate signs in;
-// scores and achievements are printed; each saved game's bytes are kept in a file in the data folder.
+// scores and achievements are printed; each saved game's bytes, and its played time, are kept in files in
+// the data folder, and a save prints its played time.
 // Answers come back on the next frame, as the service's callbacks do.
 using System;
+using System.Globalization;
 using System.IO;
 using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.SavedGame;
@@ -68,14 +70,18 @@ namespace GooglePlayGames
         class Snapshot : ISavedGameMetadata
         {
             public string Filename { get; set; }
+
+            public TimeSpan TotalTimePlayed { get; set; }
         }
 
-        static string PathOf(ISavedGameMetadata game) { return Path.Combine(Engine.DataFolder, "cloud-" + game.Filename + ".bin"); }
+        static string PathOf(ISavedGameMetadata game, string extension = ".bin") { return Path.Combine(Engine.DataFolder, "cloud-" + game.Filename + extension); }
 
         public void OpenWithAutomaticConflictResolution(string filename, DataSource source, ConflictResolutionStrategy resolutionStrategy,
             Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
         {
-            Engine.Post(() => callback(SavedGameRequestStatus.Success, new Snapshot { Filename = filename }));
+            Snapshot game = new Snapshot { Filename = filename };
+            if (File.Exists(PathOf(game, ".played"))) game.TotalTimePlayed = TimeSpan.ParseExact(File.ReadAllText(PathOf(game, ".played")), "c", CultureInfo.InvariantCulture);
+            Engine.Post(() => callback(SavedGameRequestStatus.Success, game));
         }
 
         public void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData,
@@ -83,6 +89,8 @@ namespace GooglePlayGames
         {
             Directory.CreateDirectory(Engine.DataFolder);
             File.WriteAllBytes(PathOf(metadata), updatedBinaryData);
+            File.WriteAllText(PathOf(metadata, ".played"), updateForMetadata.playedTime.ToString("c"));
+            Engine.Out.WriteLine("saved game " + metadata.Filename + ": " + updateForMetadata.playedTime.TotalSeconds.ToString("0.0", CultureInfo.InvariantCulture) + " s played");
             Engine.Post(() => callback(SavedGameRequestStatus.Success, metadata));
         }
 
@@ -118,6 +126,8 @@ namespace GooglePlayGames.BasicApi.SavedGame
     public interface ISavedGameMetadata
     {
         string Filename { get; }
+
+        TimeSpan TotalTimePlayed { get; }
     }
 
     public interface ISavedGameClient
@@ -133,13 +143,17 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     public class SavedGameMetadataUpdate
     {
+        internal TimeSpan playedTime;
+
         public class Builder
         {
-            public Builder WithUpdatedPlayedTime(TimeSpan newPlayedTime) { return this; }
+            readonly SavedGameMetadataUpdate update = new SavedGameMetadataUpdate();
+
+            public Builder WithUpdatedPlayedTime(TimeSpan newPlayedTime) { update.playedTime = newPlayedTime; return this; }
 
             public Builder WithUpdatedDescription(string description) { return this; }
 
-            public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate(); }
+            public SavedGameMetadataUpdate Build() { return update; }
         }
     }
 }

@@ -1,5 +1,7 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -60,12 +62,14 @@ public class ServiceTests
     public void ACloudSaveThenACloudLoadPutsTheSavedGameBackAndALoadOfNothingChangesNothing()
     {
         Game.StartSaved(("PlayerCoinMount", "4321"));
+        // A device that writes a decimal comma: the cloud save's own commas still part its fields.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Game.Run("wait 2.1", "tap BtnSetting", "tap BtnLoad", "tap BtnLoadConfirmOk", "wait 0.1");
         Assert.Equal(4321, Game.User.PlayerCoinMount);
 
         Game.Run("wait 2.1", "tap BtnSetting", "tap BtnSave");
         Assert.True(Game.Shown("SaveConfirm"));
-        Game.Run("tap BtnSaveConfirmOk");
+        Assert.InRange(PlayedSeconds(Game.Run("tap BtnSaveConfirmOk")), 4, 5);
         Assert.Equal(Game.Text(305), Game.Label("CloudLabel"));
         Game.Run("wait 0.02");
         Assert.Equal(Game.Text(308), Game.Label("CloudLabel"));
@@ -84,6 +88,23 @@ public class ServiceTests
         Game.Run("wait 0.1");
         Assert.Equal(4321, Game.User.PlayerCoinMount);
         Assert.Equal(1, Game.User._iVehicleLevel[0]);
+
+        // A save from an older version, with fewer fields: what it holds is loaded, the rest is kept.
+        string cloud = Path.Combine(Game.Folder, "cloud-SavedGame.bin");
+        File.WriteAllText(cloud, string.Join(",", File.ReadAllText(cloud).Split(',').Take(19)) + ",");
+        Game.Run("tap Up10", "wait 2.1", "tap BtnSetting", "tap BtnLoad", "tap BtnLoadConfirmOk", "wait 0.12");
+        Assert.Equal(4321, Game.User.PlayerCoinMount);
+        Assert.Equal(2, Game.User._iVehicleLevel[0]);
+
+        // The next save, in a new session, counts on from the play time of the one before.
+        Game.Start(Game.Folder);
+        Game.Run("wait 3", "tap BtnSetting", "tap BtnSave");
+        Assert.InRange(PlayedSeconds(Game.Run("tap BtnSaveConfirmOk")), 7, 8);
+    }
+
+    static double PlayedSeconds(string output)
+    {
+        return double.Parse(Regex.Match(output, "saved game SavedGame: ([0-9.]+) s played").Groups[1].Value, CultureInfo.InvariantCulture);
     }
 
     [Fact]

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 using LitJson;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
@@ -14,6 +15,7 @@ public class googlePlayManager : MonoBehaviour {
 	private static googlePlayManager _instance;
     public bool bLogin { get; set; }
 	private static byte[] gameData;
+	private static float fSavedPlayTime;	// UserInfo.fTotalPlayTime when the last cloud save was written
 
 	public googlePlayManager()
 	{
@@ -198,7 +200,7 @@ public class googlePlayManager : MonoBehaviour {
 
             StringBuilder sb = GetUserGameData();
             byte[] savedData = Encoding.UTF8.GetBytes(sb.ToString());
-            SaveGame(game, savedData, DateTime.Now.TimeOfDay);
+            SaveGame(game, savedData, game.TotalTimePlayed + TimeSpan.FromSeconds(UserInfo.fTotalPlayTime - fSavedPlayTime));
         }
         else if (status == SavedGameRequestStatus.AuthenticationError)
         {
@@ -238,6 +240,7 @@ public class googlePlayManager : MonoBehaviour {
 	{
         if (status == SavedGameRequestStatus.Success)
         {
+            fSavedPlayTime = UserInfo.fTotalPlayTime;
             UserInfo.GetInstance().SetCloudSettingState(UserInfo.eServerGameResult._eServerResultSaveSuccess, 0);
         }
         else if (status == SavedGameRequestStatus.AuthenticationError)
@@ -343,6 +346,9 @@ public class googlePlayManager : MonoBehaviour {
     public static string GetStringFromByteWithCount(byte[] data, ref int index,int iStartIndex) { 
 
         int iEndIndex = 0;
+        if (iStartIndex < -1) {
+            return null;    // the data ended at an earlier field
+        }
         ++iStartIndex;
         for (int i = iStartIndex; i < data.Length; ++i) {
             if (i >= data.Length) {
@@ -358,7 +364,7 @@ public class googlePlayManager : MonoBehaviour {
 
 		}
 		
-        index = -1;
+        index = -2;     // not -1, which would start the next read over at the data's start
 		
 		return null;
 
@@ -368,7 +374,7 @@ public class googlePlayManager : MonoBehaviour {
         StringBuilder sb= new StringBuilder();
         sb.Append(PlayerPrefs.GetInt("PrePlay").ToString());
         sb.Append(",");
-        sb.Append(PlayerPrefs.GetFloat("Version").ToString());
+        sb.Append(PlayerPrefs.GetFloat("Version").ToString(CultureInfo.InvariantCulture));
         sb.Append(",");
         sb.Append(PlayerPrefs.GetInt("playerStep").ToString());
         sb.Append(",");
@@ -388,15 +394,15 @@ public class googlePlayManager : MonoBehaviour {
         sb.Append(",");
         sb.Append(PlayerPrefs.GetInt("PlayerSkillLevel").ToString());
         sb.Append(",");
-        sb.Append(System.Convert.ToDouble(PlayerPrefs.GetString("PlayerAttackPoint")).ToString());
+        sb.Append(System.Convert.ToDouble(PlayerPrefs.GetString("PlayerAttackPoint")).ToString(CultureInfo.InvariantCulture));
         sb.Append(",");
-        sb.Append(System.Convert.ToDouble(PlayerPrefs.GetString("PlayerCurAttackPoint")).ToString());
+        sb.Append(System.Convert.ToDouble(PlayerPrefs.GetString("PlayerCurAttackPoint")).ToString(CultureInfo.InvariantCulture));
         sb.Append(",");
         sb.Append(PlayerPrefs.GetInt("playerHeroPoint").ToString());
         sb.Append(",");
-        sb.Append(System.Convert.ToDouble(PlayerPrefs.GetString("PlayerCoinMount")).ToString());
+        sb.Append(System.Convert.ToDouble(PlayerPrefs.GetString("PlayerCoinMount")).ToString(CultureInfo.InvariantCulture));
         sb.Append(",");
-        sb.Append(System.Convert.ToDouble(PlayerPrefs.GetString("PlayerMedalMount")).ToString());
+        sb.Append(System.Convert.ToDouble(PlayerPrefs.GetString("PlayerMedalMount")).ToString(CultureInfo.InvariantCulture));
         sb.Append(",");
         sb.Append(PlayerPrefs.GetInt("PopupStep").ToString());
         sb.Append(",");
@@ -420,14 +426,14 @@ public class googlePlayManager : MonoBehaviour {
             sb.Append(PlayerPrefs.GetInt(vehilcekkey).ToString());
             sb.Append(",");
             keyFloat = "CurMakeMount" + i;
-            sb.Append(PlayerPrefs.GetFloat(keyFloat).ToString());
+            sb.Append(PlayerPrefs.GetFloat(keyFloat).ToString(CultureInfo.InvariantCulture));
             sb.Append(",");
             if (i <9) {
                 string keyitem ="itemEnable"+i;
                 sb.Append(PlayerPrefs.GetInt(keyitem).ToString());
                 sb.Append(",");
                 string keyitemtime = "itemTime"+ i;
-                sb.Append(PlayerPrefs.GetFloat(keyitemtime).ToString());
+                sb.Append(PlayerPrefs.GetFloat(keyitemtime).ToString(CultureInfo.InvariantCulture));
                 sb.Append(",");
             }
             if (i < 8) {
@@ -471,7 +477,7 @@ public class googlePlayManager : MonoBehaviour {
         }
         strData = GetStringFromByteWithCount(data, ref index, index);
         if (index > 0) {
-            PlayerPrefs.SetFloat("Version", System.Convert.ToSingle(strData));
+            PlayerPrefs.SetFloat("Version", System.Convert.ToSingle(strData, CultureInfo.InvariantCulture));
         }
         strData = GetStringFromByteWithCount(data, ref index, index);
         if (index > 0) {
@@ -511,11 +517,11 @@ public class googlePlayManager : MonoBehaviour {
         }
         strData = GetStringFromByteWithCount(data, ref index, index);
         if (index > 0) {
-            PlayerPrefs.SetString("PlayerAttackPoint", strData);
+            PlayerPrefs.SetString("PlayerAttackPoint", System.Convert.ToDouble(strData, CultureInfo.InvariantCulture).ToString());
         }
         strData = GetStringFromByteWithCount(data, ref index, index);
         if (index > 0) {
-            PlayerPrefs.SetString("PlayerCurAttackPoint", strData);
+            PlayerPrefs.SetString("PlayerCurAttackPoint", System.Convert.ToDouble(strData, CultureInfo.InvariantCulture).ToString());
         }
         strData = GetStringFromByteWithCount(data, ref index, index);
         if (index > 0) {
@@ -523,11 +529,11 @@ public class googlePlayManager : MonoBehaviour {
         }
         strData = GetStringFromByteWithCount(data, ref index, index);
         if (index > 0) {
-            PlayerPrefs.SetString("PlayerCoinMount", strData);
+            PlayerPrefs.SetString("PlayerCoinMount", System.Convert.ToDouble(strData, CultureInfo.InvariantCulture).ToString());
         }
         strData = GetStringFromByteWithCount(data, ref index, index);
         if (index > 0) {
-            PlayerPrefs.SetString("PlayerMedalMount", strData);
+            PlayerPrefs.SetString("PlayerMedalMount", System.Convert.ToDouble(strData, CultureInfo.InvariantCulture).ToString());
         }
         strData = GetStringFromByteWithCount(data, ref index, index);
         if (index > 0) {
@@ -557,7 +563,7 @@ public class googlePlayManager : MonoBehaviour {
             strData = GetStringFromByteWithCount(data, ref index, index);
             if (index > 0)
             {
-                PlayerPrefs.SetFloat("CurMakeMount" + i.ToString(), System.Convert.ToSingle(strData));
+                PlayerPrefs.SetFloat("CurMakeMount" + i.ToString(), System.Convert.ToSingle(strData, CultureInfo.InvariantCulture));
             }
             if (i < 9) {
                 strData = GetStringFromByteWithCount(data, ref index, index);
@@ -567,7 +573,7 @@ public class googlePlayManager : MonoBehaviour {
                 strData = GetStringFromByteWithCount(data, ref index, index);
                 if (index > 0)
                 {
-                    PlayerPrefs.SetFloat("itemTime" + i.ToString(), System.Convert.ToSingle(strData));
+                    PlayerPrefs.SetFloat("itemTime" + i.ToString(), System.Convert.ToSingle(strData, CultureInfo.InvariantCulture));
                 }
 
             }

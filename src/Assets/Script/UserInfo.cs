@@ -249,7 +249,7 @@ public class UserInfo : MonoBehaviour {
 	public GameObject	_goCloudView;
 
 	private static float fPlayTime;
-	private static float fTotalPlayTime;
+	public static float fTotalPlayTime;
 
 	public int _iDefeatStory;
 
