@@ -87,9 +87,9 @@ public class StartTests
     public void EscapePausesPlayAndCancelOrEscapeGoesOnAndExitQuits()
     {
         Game.StartSaved();
-        Game.Run("wait 1");
+        Game.Run("wait 1", "key escape");
         float x = Game.Enemy.transform.localPosition.x;
-        Game.Run("key escape", "wait 2");
+        Game.Run("wait 2");
         Assert.True(Game.Shown("Pause"));
         Assert.Equal(x, Game.Enemy.transform.localPosition.x);
         Assert.All(Game.User._audioGlobal, audio => Assert.True(audio.mute));

@@ -287,6 +287,31 @@ public class UserInfo : MonoBehaviour {
 
 	void Update()
 	{
+		if(Input.GetKeyDown(KeyCode.Escape))
+		{
+			if(iReadyToOut == 0)
+			{
+				iReadyToOut = 1;
+				_stopUpdate = 1;
+				_goPauseView.SetActive(true);
+				SetSoundEnable(true);
+			}
+			else
+			{
+				iReadyToOut = 0;
+				_stopUpdate = 0;
+				_goPauseView.SetActive(false);
+				if(_iSoundEnable == 1)
+				{
+					SetSoundEnable(false);
+				}
+				else
+				{
+					SetSoundEnable(true);
+				}
+			}
+		}
+
 		if(_stopUpdate == 1)
 		{
 			return;
@@ -419,31 +444,6 @@ public class UserInfo : MonoBehaviour {
 					iConsume = 0;
 					fConsume = 0;
 					_iConSumeCheck = 0;
-				}
-			}
-		}
-
-		if(Input.GetKeyDown(KeyCode.Escape))
-		{
-			if(iReadyToOut == 0)
-			{
-				iReadyToOut = 1;
-				_stopUpdate = 1;
-				_goPauseView.SetActive(true);
-				SetSoundEnable(true);
-			}
-			else
-			{
-				iReadyToOut = 0;
-				_stopUpdate = 0;
-				_goPauseView.SetActive(false);
-				if(_iSoundEnable == 1)
-				{
-					SetSoundEnable(false);
-				}
-				else
-				{
-					SetSoundEnable(true);
 				}
 			}
 		}
