@@ -307,7 +307,7 @@ public class OnePushMan : MonoBehaviour {
         {
             iTimeDamageRealCount = 1;
         }
-        else if(iDamageCount == 1)
+        else if(iDamageCount == 0)
         {
             iTimeDamageRealCount = 2;
         }

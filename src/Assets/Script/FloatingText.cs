@@ -7,7 +7,7 @@ public class FloatingText : MonoBehaviour {
 	public GameObject _go;			// 보여질 뷰
 	public UILabel _label;
 
-	public void SetDisplayDamage(int iValue, int iType)
+	public void SetDisplayDamage(long iValue, int iType)
 	{
 		transform.parent = _go.transform;
 

@@ -200,7 +200,7 @@ public class MinionObject : MonoBehaviour {
 		{
 			iDamageType = 1;
 		}
-		goDamageText.GetComponent<FloatingText>().SetDisplayDamage((int)_fDamage,iDamageType);
+		goDamageText.GetComponent<FloatingText>().SetDisplayDamage((long)_fDamage,iDamageType);
 
 		if( iSkill==1 || iCri == 1)			
 		{
@@ -532,7 +532,7 @@ public class MinionObject : MonoBehaviour {
 		}
 
 		// 메달
-		if(_userInfo.playerStep == 10)				// 10단계에서 메달 2~5개
+		if(_userInfo.playerStep == 10 && _userInfo.playerStage != 0)				// 10단계에서 메달 2~5개
 		{
 			_iMinionMedal = Random.Range(2,6);
 		}
@@ -568,6 +568,6 @@ public class MinionObject : MonoBehaviour {
 		goTxt.GetComponent<FloatingText>()._go = _userInfo._goGameViewRef;
 		
 		// 코인보상 획득
-		goTxt.GetComponent<FloatingText>().SetDisplayDamage((int)minionCoin,2);
+		goTxt.GetComponent<FloatingText>().SetDisplayDamage((long)minionCoin,2);
 	}
 }

@@ -187,7 +187,7 @@ public class UserInfo : MonoBehaviour {
 	public void ShowWaitPopip(float fTime)
 	{
 		_goWaitPopup.SetActive(true);
-		StartCoroutine("releaseWaitPopup", 2.0f);
+		StartCoroutine("releaseWaitPopup", fTime);
 	}
 
 	IEnumerator releaseWaitPopup(float fTime)
@@ -1357,7 +1357,7 @@ public class UserInfo : MonoBehaviour {
 
 		if(_playerCostumEnable[5] > 0)
 		{
-			fMaxFeaver += 3.0f;
+			fMaxFeaver += 2.0f;
 		}
 
 		if(_playerItemEnable[3] > 0)

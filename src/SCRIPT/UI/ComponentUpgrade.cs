@@ -206,6 +206,7 @@ public class ComponentUpgrade : MonoBehaviour {
 				if (_userInfo._iAccesaryLevel [7] > 0) {
 					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [7]) / 10f);
 				}
+				labelCost.text = UserInfo.GetInstance().GetStringWithID(36);
 				_iMaxLevel = 1;
 			} else {
 				labelEffectPlus.text = " +1 " + UserInfo.GetInstance().GetStringWithID(54);
