@@ -42,8 +42,8 @@ public static class Play
         {
             case null:
                 break;
-            case "wait":
-                for (int i = (int)Math.Round(float.Parse(argument, CultureInfo.InvariantCulture) / Step); i > 0 && !Engine.HasQuit; i--) Engine.Step(Step);
+            case "wait" when float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+                for (int i = (int)Math.Round(seconds / Step); i > 0 && !Engine.HasQuit; i--) Engine.Step(Step);
                 break;
             case "tap":
                 Engine.Step(Step, () => Tap(argument));
