@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: the fight, its bosses and stages, the tap attack, fever, the effects and the skills.
+// The fight, its bosses and stages, the tap attack, fever, the effects and the skills.
 public class FightTests
 {
     static GameObject[] DamageTexts()

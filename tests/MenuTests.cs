@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 4: the tabs and their rows (stats, vehicles, costumes, items, skills, accessories) and the revival.
+// The tabs and their rows (stats, vehicles, costumes, items, skills, accessories) and the revival.
 public class MenuTests
 {
     static string Cost(double price) { return Game.Text(31) + price.ToString("N0"); }

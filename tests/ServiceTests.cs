@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 4: the settings, the cloud save, the leaderboards and achievements, the rating popups and billing.
+// The settings, the cloud save, the leaderboards and achievements, the rating popups and billing.
 public class ServiceTests
 {
     const string StorePage = "open url: https://play.google.com/store/apps/details?id=com.elnevia.onepushman";

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: the first start, a later start, the offline reward, the pause and the autosave.
+// The first start, a later start, the offline reward, the pause and the autosave.
 public class StartTests
 {
     [Fact]
