@@ -503,9 +503,9 @@ public class MinionObject : MonoBehaviour {
 
 		_iLevel += _userInfo.playerStage;							// 스테이지 갈수록 도전 레벨 증가
 		
-		if(fVital > (ulong)long.MaxValue)
+		if(fVital > long.MaxValue)
 		{
-			fVitalMax = fVital = (ulong)long.MaxValue;
+			fVitalMax = fVital = long.MaxValue;
 		}
 
 		if(iStage > 30)					// 31단계 이상일 시

@@ -800,7 +800,7 @@ public class ComponentUpgrade : MonoBehaviour {
 				btnBG.GetComponent<UISprite>().alpha = 0.5f;
 				btnBG.GetComponent<UISprite>().color = Color.gray;
 				btnIcon.GetComponent<UISprite>().color = Color.grey;
-				_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+				_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 
 				_labelBuy.text = UserInfo.GetInstance().GetStringWithID(48);
 			} else {
@@ -817,7 +817,7 @@ public class ComponentUpgrade : MonoBehaviour {
 				btnBG.GetComponent<UISprite>().alpha = 0.5f;
 				btnBG.GetComponent<UISprite>().color = Color.gray;
 				labelDesc.text = _userInfo._strVehicleTitle[iType-11] + " " + UserInfo.GetInstance().GetStringWithID(1) + "7 " + UserInfo.GetInstance().GetStringWithID(117);
-				_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+				_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 				btnIcon.GetComponent<UISprite>().color = Color.grey;
 
 				_labelBuy.text = UserInfo.GetInstance().GetStringWithID(49);
@@ -829,7 +829,7 @@ public class ComponentUpgrade : MonoBehaviour {
 				btnBG.GetComponent<UISprite>().alpha = 0.5f;
 				btnBG.GetComponent<UISprite>().color = Color.gray;
 				btnIcon.GetComponent<UISprite>().color = Color.grey;
-				_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+				_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 				btnIcon.GetComponent<UISprite>().color = Color.grey;
 				_labelBuy.text = UserInfo.GetInstance().GetStringWithID(48);
 			} else {
@@ -888,7 +888,7 @@ public class ComponentUpgrade : MonoBehaviour {
 			} else {
 				btnIcon.GetComponent<BoxCollider> ().enabled = false;
 				btnIcon.GetComponent<UISprite> ().color = Color.grey;
-				_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+				_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 				_labelBuy.text = UserInfo.GetInstance().GetStringWithID(48);
 			}
 			return;
@@ -897,7 +897,7 @@ public class ComponentUpgrade : MonoBehaviour {
 			if (prev_loading < 7) {
 				btnIcon.GetComponent<BoxCollider> ().enabled = false;
 				btnIcon.GetComponent<UISprite> ().color = Color.grey;
-				_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+				_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 				_labelBuy.text = UserInfo.GetInstance().GetStringWithID(49);
 			} else {
 				if(_userInfo.PlayerCoinMount >= iUpgradePrise) {
@@ -912,7 +912,7 @@ public class ComponentUpgrade : MonoBehaviour {
 				} else {
 					btnIcon.GetComponent<BoxCollider>().enabled = false;
 					btnIcon.GetComponent<UISprite>().color = Color.grey;
-					_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+					_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 					_labelBuy.text = UserInfo.GetInstance().GetStringWithID(48);;
 				}
 			}
@@ -998,7 +998,7 @@ public class ComponentUpgrade : MonoBehaviour {
 			btnBG.GetComponent<UISprite>().color = Color.gray;
 			btnIcon.GetComponent<UISprite>().color = Color.grey;
 			_labelBuy.text = UserInfo.GetInstance().GetStringWithID(48);
-			_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+			_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 		} else {
 			btnIcon.GetComponent<BoxCollider>().enabled = true;
 			btnBG.GetComponent<UISprite>().alpha = 1f;
@@ -1027,7 +1027,7 @@ public class ComponentUpgrade : MonoBehaviour {
 					btnBG.GetComponent<UISprite> ().alpha = 0.5f;
 					btnBG.GetComponent<UISprite> ().color = Color.gray;
 					btnIcon.GetComponent<UISprite> ().color = Color.grey;
-					_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+					_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 				}
 				if (iType == 32) {
 					_labelBuy.text = UserInfo.GetInstance().GetStringWithID(123);
@@ -1044,7 +1044,7 @@ public class ComponentUpgrade : MonoBehaviour {
 				float min = Mathf.Floor (remainTime / 60);
 				float sec = remainTime % 60;
 				_labelBuy.text = min.ToString ("00") + ":" + sec.ToString ("00");
-				_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+				_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 			}
 		}
 		if (iType > 33) { // medal
@@ -1069,7 +1069,7 @@ public class ComponentUpgrade : MonoBehaviour {
 					btnBG.GetComponent<UISprite> ().color = Color.gray;
 					btnIcon.GetComponent<UISprite> ().color = Color.grey;
 					_labelBuy.text = UserInfo.GetInstance().GetStringWithID(57);
-					_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+					_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 				}
 			}
 		}
@@ -1087,7 +1087,7 @@ public class ComponentUpgrade : MonoBehaviour {
 				btnBG.GetComponent<UISprite>().alpha = 0.5f;
 				btnBG.GetComponent<UISprite>().color = Color.gray;
 				btnIcon.GetComponent<UISprite>().color = Color.grey;
-				_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+				_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 				_labelBuy.text = UserInfo.GetInstance().GetStringWithID(57);
 			} else {
 				btnIcon.GetComponent<BoxCollider>().enabled = true;
@@ -1163,7 +1163,7 @@ public class ComponentUpgrade : MonoBehaviour {
 				btnBG.GetComponent<UISprite> ().alpha = 0.5f;
 				btnBG.GetComponent<UISprite> ().color = Color.gray;
 				btnIcon.GetComponent<UISprite> ().color = Color.grey;
-				_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+				_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 				_labelBuy.text = UserInfo.GetInstance().GetStringWithID(58);
 			}
 		} else if (iType == 60) {
@@ -1172,7 +1172,7 @@ public class ComponentUpgrade : MonoBehaviour {
 				btnBG.GetComponent<UISprite>().alpha = 0.5f;
 				btnBG.GetComponent<UISprite>().color = Color.gray;
 				btnIcon.GetComponent<UISprite>().color = Color.grey;
-				_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+				_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 				_labelBuy.text = UserInfo.GetInstance().GetStringWithID(57);
 			} else {
 				btnIcon.GetComponent<BoxCollider> ().enabled = true;
@@ -1195,7 +1195,7 @@ public class ComponentUpgrade : MonoBehaviour {
 					btnBG.GetComponent<UISprite>().alpha = 0.5f;
 					btnBG.GetComponent<UISprite>().color = Color.gray;
 					btnIcon.GetComponent<UISprite>().color = Color.grey;
-					_spriteBG.GetComponent<UISprite>().color = new Color32((byte)190,(byte)190,(byte)190,(byte)255);
+					_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
 					_labelBuy.text = UserInfo.GetInstance().GetStringWithID(57);
 				} else {
 					btnIcon.GetComponent<BoxCollider> ().enabled = true;
@@ -1220,7 +1220,7 @@ public class ComponentUpgrade : MonoBehaviour {
 		double upgradePrise = 0.0;
 
 		float lv = iLevel + 1.0f;
-		double x = (double)Mathf.Pow (lv, b [iType]);
+		double x = Mathf.Pow (lv, b [iType]);
 
 		if (iLevel == 0) {
 			return c [iType];
@@ -1240,7 +1240,7 @@ public class ComponentUpgrade : MonoBehaviour {
 		double upgradePrise = 0.0;
 
 		float lv = iLevel + 1.0f;
-		double x = (double)Mathf.Pow (lv, b [startIndex]);
+		double x = Mathf.Pow (lv, b [startIndex]);
 
 		if (iLevel == 0) {
 			return c [startIndex];
@@ -1260,7 +1260,7 @@ public class ComponentUpgrade : MonoBehaviour {
 		double upgradePrise = 0.0;
 
 		float lv = iLevel + 1.0f;
-		double x = (double)Mathf.Pow (lv, b [startIndex]);
+		double x = Mathf.Pow (lv, b [startIndex]);
 
 		if (iLevel == 0) {
 			return c [startIndex];
@@ -1418,7 +1418,7 @@ public class ComponentUpgrade : MonoBehaviour {
 			}
 			float procTime = _fVehicleProcTime [iType - 10];
 			if (_userInfo._iAccesaryLevel [6] > 0) {
-				procTime = procTime - (procTime * (float)(0.1f*_userInfo._iAccesaryLevel[6]) / 10f);
+				procTime = procTime - (procTime * (0.1f*_userInfo._iAccesaryLevel[6]) / 10f);
 			}
 			float tempTime = procTime;
 			if (_userInfo._iLocaleIdx == 0) {
@@ -1512,16 +1512,16 @@ public class ComponentUpgrade : MonoBehaviour {
         if (iType == 50 && _userInfo.playerStage >= 10) {
             _userInfo._goRevivalPopup.SetActive(true);
 
-            float stage = ((float)_userInfo.playerStage) / 7.5f;
+            float stage = _userInfo.playerStage / 7.5f;
             float mul = 1;
             float a = 0.7f;
             float b = 1.7f;
             float c = 100;
-            float fOriginalPrice = a * (float)(Mathf.Pow(stage, b)) * c;
+            float fOriginalPrice = a * Mathf.Pow(stage, b) * c;
             fOriginalPrice *= mul;
             stage = fOriginalPrice;
             if (_userInfo._iAccesaryLevel[10] > 0) {
-                stage = stage + (stage * (float)(0.5f * _userInfo._iAccesaryLevel[10]) / 10f);
+                stage = stage + (stage * (0.5f * _userInfo._iAccesaryLevel[10]) / 10f);
             }
             _userInfo._lableMedalRivival.text = "+" + stage.ToString("N0") + "\n(-20% ~ +30%)";
         }
