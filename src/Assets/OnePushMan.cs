@@ -209,7 +209,7 @@ public class OnePushMan : MonoBehaviour {
             {
                 fTempSpeed = 30.0f;
             }
-            _playerSprite.transform.localPosition = new Vector3(_playerSprite.transform.localPosition.x + (fTempSpeed + _userInfo._playerStatLevel[6]) * Time.deltaTime,
+            _playerSprite.transform.localPosition = new Vector3(_playerSprite.transform.localPosition.x + (fTempSpeed + _userInfo._playerStatLevel[(int)UserInfo.ePlayerStatLevel._ePlayerSpeedLevel]) * Time.deltaTime,
                 _playerSprite.transform.localPosition.y, _playerSprite.transform.localPosition.z);
 
             if(_playerSprite.transform.localPosition.x > 0)
@@ -536,8 +536,8 @@ public class OnePushMan : MonoBehaviour {
     {
         //악세서리로 보정..
         float fResultValue = _fPlayerSkillCoolTime[iSkillIndex];
-        if (_userInfo._iAccesaryLevel[5] > 0)
-            fResultValue -= (fResultValue * (0.1f * _userInfo._iAccesaryLevel[5])) / 10.0f;
+        if (_userInfo._iAccesaryLevel[(int)UserInfo.eAccesaryIndex._eAccesaryBook] > 0)
+            fResultValue -= (fResultValue * (0.1f * _userInfo._iAccesaryLevel[(int)UserInfo.eAccesaryIndex._eAccesaryBook])) / 10.0f;
 
         return fResultValue;
     }

@@ -459,7 +459,7 @@ public class UserInfo : MonoBehaviour {
 
 		if(uploadTime > 1.0f)
 		{
-			Screen.sleepTimeout = -1;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 			uploadTime = 0f;
 
 			PlayerPrefs.SetInt("playerStep", playerStep);
@@ -1305,7 +1305,7 @@ public class UserInfo : MonoBehaviour {
 		}
 
 		int	iFaverUp;
-		iFaverUp = _playerStatLevel[1];
+		iFaverUp = _playerStatLevel[(int)ePlayerStatLevel._ePlayerRecoveryLevel];
 
 		float	fMaxFeaver = 0;
 
@@ -1322,14 +1322,14 @@ public class UserInfo : MonoBehaviour {
 		}
 
 		_fFeaverPoint +=  fMaxFeaver;
-		if(_fFeaverPoint  > 100f)
+		if(_fFeaverPoint  > _fFeaverPointMax)
 		{
 			GetComponent<OnePushMan>().PlayCoinGetSound(eClipIndexForGameview._eClipFeaverRefresh);
 			_iFeaver = 1;
 			_spriteFeaverGage.spriteName = "sprite_gameview_PlayergageInFeaver";
 
 			int	iFeaver;
-			iFeaver = _playerStatLevel[2];
+			iFeaver = _playerStatLevel[(int)ePlayerStatLevel._ePlayerStaminaLevel];
 			_fStaminaTimeMax = _fStaminaTime = 8.0f + iFeaver;
 			if(_playerCostumEnable[6] > 0)	//FEAVER			
 			{
@@ -1342,14 +1342,14 @@ public class UserInfo : MonoBehaviour {
 			}
 			_fStaminaTime = _fStaminaTimeMax;
 
-			_fFeaverPoint = 100;
+			_fFeaverPoint = _fFeaverPointMax;
 		}
 	}
 
 	public float	GetFeaverPoint()
 	{
 		int	iFaverUp;
-		iFaverUp = _playerStatLevel[1];
+		iFaverUp = _playerStatLevel[(int)ePlayerStatLevel._ePlayerRecoveryLevel];
 
 		float	fMaxFeaver = 0;
 
@@ -1371,7 +1371,7 @@ public class UserInfo : MonoBehaviour {
 	public int	GetFeaverMaxTime()
 	{
 		int	iFeaver;
-		iFeaver = _playerStatLevel[2];
+		iFeaver = _playerStatLevel[(int)ePlayerStatLevel._ePlayerStaminaLevel];
 
 		int	iFeaverTime;
 

@@ -66,8 +66,8 @@ public class ComponentUpgrade : MonoBehaviour {
 
 	void SetVehicleView() {
 		iUpgradePrise = GetPriseForUpgradeForVehicle(_userInfo._iVehicleLevel[iType - 10]);
-		if (_userInfo._iAccesaryLevel [9] > 0) {
-			iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [9]) / 10f);
+		if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue] > 0) {
+			iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue]) / 10f);
 		}
 		labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 	}
@@ -117,8 +117,8 @@ public class ComponentUpgrade : MonoBehaviour {
 
 			labelDesc.text = UserInfo.GetInstance().GetStringWithID(30);
             iUpgradePrise = GetPriseForUpgradeForStat(_userInfo._playerStatLevel[0]);
-			if (_userInfo._iAccesaryLevel [7] > 0) {
-				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [7]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes] > 0) {
+				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes]) / 10f);
 			}
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			labelTitle.text = UserInfo.GetInstance().GetStringWithID(127);
@@ -132,16 +132,16 @@ public class ComponentUpgrade : MonoBehaviour {
 			if (_userInfo._playerStatLevel[3] == _maxLevelCritical) {
 				labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(35);
 				iUpgradePrise = GetPriseForUpgradeForStat(_userInfo._playerStatLevel[3]);
-				if (_userInfo._iAccesaryLevel [7] > 0) {
-					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [7]) / 10f);
+				if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes] > 0) {
+					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes]) / 10f);
 				}
 				labelCost.text = UserInfo.GetInstance().GetStringWithID(36);
 				_iMaxLevel = 1;
 			} else {
 				labelEffectPlus.text = " + 1%";
 				iUpgradePrise = GetPriseForUpgradeForStat(_userInfo._playerStatLevel[3]);
-				if (_userInfo._iAccesaryLevel [7] > 0) {
-					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [7]) / 10f);
+				if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes] > 0) {
+					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes]) / 10f);
 				}
 				labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			}
@@ -155,16 +155,16 @@ public class ComponentUpgrade : MonoBehaviour {
 			if (_userInfo._playerStatLevel[4] == _maxLevelDamage) {
 				labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(35);
 				iUpgradePrise = GetPriseForUpgradeForStat(_userInfo._playerStatLevel[4]);
-				if (_userInfo._iAccesaryLevel [7] > 0) {
-					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [7]) / 10f);
+				if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes] > 0) {
+					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes]) / 10f);
 				}
 				labelCost.text = UserInfo.GetInstance().GetStringWithID(36);
 				_iMaxLevel = 1;
 			} else {
 				labelEffectPlus.text = " + 3%";
 				iUpgradePrise = GetPriseForUpgradeForStat(_userInfo._playerStatLevel[4]);
-				if (_userInfo._iAccesaryLevel [7] > 0) {
-					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [7]) / 10f);
+				if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes] > 0) {
+					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes]) / 10f);
 				}
 				labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			}
@@ -180,16 +180,16 @@ public class ComponentUpgrade : MonoBehaviour {
 			if (_userInfo._playerStatLevel[1] == _maxLevelSpeed) {
 				labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(35);
 				iUpgradePrise = GetPriseForUpgradeForStat(_userInfo._playerStatLevel[1]);
-				if (_userInfo._iAccesaryLevel [7] > 0) {
-					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [7]) / 10f);
+				if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes] > 0) {
+					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes]) / 10f);
 				}
 				labelCost.text = UserInfo.GetInstance().GetStringWithID(36);
 				_iMaxLevel = 1;
 			} else {
 				labelEffectPlus.text = " + 0.2p";
 				iUpgradePrise = GetPriseForUpgradeForStat(_userInfo._playerStatLevel[1]);
-				if (_userInfo._iAccesaryLevel [7] > 0) {
-					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [7]) / 10f);
+				if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes] > 0) {
+					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes]) / 10f);
 				}
 				labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			}
@@ -203,16 +203,16 @@ public class ComponentUpgrade : MonoBehaviour {
 			if (_userInfo._playerStatLevel[2] == _maxLevelDamage) {
 				labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(35);
 				iUpgradePrise = GetPriseForUpgradeForStat(_userInfo._playerStatLevel[2]);
-				if (_userInfo._iAccesaryLevel [7] > 0) {
-					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [7]) / 10f);
+				if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes] > 0) {
+					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes]) / 10f);
 				}
 				labelCost.text = UserInfo.GetInstance().GetStringWithID(36);
 				_iMaxLevel = 1;
 			} else {
 				labelEffectPlus.text = " +1 " + UserInfo.GetInstance().GetStringWithID(54);
 				iUpgradePrise = GetPriseForUpgradeForStat(_userInfo._playerStatLevel[2]);
-				if (_userInfo._iAccesaryLevel [7] > 0) {
-					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [7]) / 10f);
+				if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes] > 0) {
+					iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryShoes]) / 10f);
 				}
 				labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			}
@@ -230,8 +230,8 @@ public class ComponentUpgrade : MonoBehaviour {
 				labelEffectPlus.text = "+" + _userInfo.GetVehicleUpMount(iType-10);
 			}
             iUpgradePrise = GetPriseForUpgradeForVehicle(_userInfo._iVehicleLevel[iType - 10]);
-			if (_userInfo._iAccesaryLevel [9] > 0) {
-				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [9]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue] > 0) {
+				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue]) / 10f);
 			}
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			if (_userInfo._iVehicleLevel[iType - 10] == 0) {
@@ -250,8 +250,8 @@ public class ComponentUpgrade : MonoBehaviour {
 				labelEffectPlus.text = "+" + _userInfo.GetVehicleUpMount(iType-10);
 			}
             iUpgradePrise = GetPriseForUpgradeForVehicle(_userInfo._iVehicleLevel[iType - 10]);
-			if (_userInfo._iAccesaryLevel [9] > 0) {
-				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [9]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue] > 0) {
+				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue]) / 10f);
 			}
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			if (_userInfo._iVehicleLevel[iType - 10] == 0) {
@@ -270,8 +270,8 @@ public class ComponentUpgrade : MonoBehaviour {
 				labelEffectPlus.text = "+" + _userInfo.GetVehicleUpMount(iType-10);
 			}
             iUpgradePrise = GetPriseForUpgradeForVehicle(_userInfo._iVehicleLevel[iType - 10]);
-			if (_userInfo._iAccesaryLevel [9] > 0) {
-				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [9]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue] > 0) {
+				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue]) / 10f);
 			}
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			if (_userInfo._iVehicleLevel[iType - 10] == 0) {
@@ -290,8 +290,8 @@ public class ComponentUpgrade : MonoBehaviour {
 				labelEffectPlus.text = "+" + _userInfo.GetVehicleUpMount(iType-10);
 			}
             iUpgradePrise = GetPriseForUpgradeForVehicle(_userInfo._iVehicleLevel[iType - 10]);
-			if (_userInfo._iAccesaryLevel [9] > 0) {
-				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [9]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue] > 0) {
+				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue]) / 10f);
 			}
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			if (_userInfo._iVehicleLevel[iType - 10] == 0) {
@@ -310,8 +310,8 @@ public class ComponentUpgrade : MonoBehaviour {
 				labelEffectPlus.text = "+" + _userInfo.GetVehicleUpMount(iType-10);
 			}
             iUpgradePrise = GetPriseForUpgradeForVehicle(_userInfo._iVehicleLevel[iType - 10]);
-			if (_userInfo._iAccesaryLevel [9] > 0) {
-				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [9]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue] > 0) {
+				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue]) / 10f);
 			}
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			if (_userInfo._iVehicleLevel[iType - 10] == 0) {
@@ -330,8 +330,8 @@ public class ComponentUpgrade : MonoBehaviour {
 				labelEffectPlus.text = "+" + _userInfo.GetVehicleUpMount(iType-10);
 			}
             iUpgradePrise = GetPriseForUpgradeForVehicle(_userInfo._iVehicleLevel[iType - 10]);
-			if (_userInfo._iAccesaryLevel [9] > 0) {
-				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [9]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue] > 0) {
+				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue]) / 10f);
 			}
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			if (_userInfo._iVehicleLevel[iType - 10] == 0) {
@@ -350,8 +350,8 @@ public class ComponentUpgrade : MonoBehaviour {
 				labelEffectPlus.text = "+" + _userInfo.GetVehicleUpMount(iType-10);
 			}
             iUpgradePrise = GetPriseForUpgradeForVehicle(_userInfo._iVehicleLevel[iType - 10]);
-			if (_userInfo._iAccesaryLevel [9] > 0) {
-				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [9]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue] > 0) {
+				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue]) / 10f);
 			}
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			if (_userInfo._iVehicleLevel[iType - 10] == 0) {
@@ -370,8 +370,8 @@ public class ComponentUpgrade : MonoBehaviour {
 				labelEffectPlus.text = "+" + _userInfo.GetVehicleUpMount(iType-10);
 			}
             iUpgradePrise = GetPriseForUpgradeForVehicle(_userInfo._iVehicleLevel[iType - 10]);
-			if (_userInfo._iAccesaryLevel [9] > 0) {
-				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [9]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue] > 0) {
+				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue]) / 10f);
 			}
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			if (_userInfo._iVehicleLevel[iType - 10] == 0) {
@@ -390,8 +390,8 @@ public class ComponentUpgrade : MonoBehaviour {
 				labelEffectPlus.text = "+" + _userInfo.GetVehicleUpMount(iType-10);
 			}
             iUpgradePrise = GetPriseForUpgradeForVehicle(_userInfo._iVehicleLevel[iType - 10]);
-			if (_userInfo._iAccesaryLevel [9] > 0) {
-				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [9]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue] > 0) {
+				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue]) / 10f);
 			}
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			if (_userInfo._iVehicleLevel[iType - 10] == 0) {
@@ -410,8 +410,8 @@ public class ComponentUpgrade : MonoBehaviour {
 				labelEffectPlus.text = "+" + _userInfo.GetVehicleUpMount(iType-10);
 			}
             iUpgradePrise = GetPriseForUpgradeForVehicle(_userInfo._iVehicleLevel[iType - 10]);
-			if (_userInfo._iAccesaryLevel [9] > 0) {
-				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [9]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue] > 0) {
+				iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryTongue]) / 10f);
 			}
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(31) + iUpgradePrise.ToString("N0");
 			if (_userInfo._iVehicleLevel[iType - 10] == 0) {
@@ -923,7 +923,7 @@ public class ComponentUpgrade : MonoBehaviour {
 		Debug.Log ("type = " + iType);
 		int current_loading = _userInfo._iAccesaryLevel[iType];
 		if (iType == 0) {
-			labelLevel.text = UserInfo.GetInstance().GetStringWithID(62 + iType) + " LV." + _userInfo._iRevivalCount + "   +(" + UserInfo.GetInstance().GetStringWithID(51) + _userInfo._iAccesaryLevel[10]*5 + "%)";
+			labelLevel.text = UserInfo.GetInstance().GetStringWithID(62 + iType) + " LV." + _userInfo._iRevivalCount + "   +(" + UserInfo.GetInstance().GetStringWithID(51) + _userInfo._iAccesaryLevel[(int)UserInfo.eAccesaryIndex._eAccesaryMedalBuff]*5 + "%)";
 		} else if (iType == 10) {
 			labelLevel.text = UserInfo.GetInstance().GetStringWithID(62 + iType) + " LV." + current_loading + " (" + _userInfo._iAccesaryLevel [iType]*5 + "%)";
 		} else {
@@ -961,8 +961,8 @@ public class ComponentUpgrade : MonoBehaviour {
 
 		labelTitle.text = UserInfo.GetInstance().GetStringWithID(132 + iType);
 		labelDesc.text =  UserInfo.GetInstance().GetStringWithID(167 + iType);
-		if (_userInfo._iAccesaryLevel [8] > 0) {
-			iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [8]) / 10f);
+		if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryKitchen] > 0) {
+			iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryKitchen]) / 10f);
 		}
 		if (iType != 0) {
 			int prev_loading = _userInfo._iSkillLevel[iType - 1];
@@ -1417,8 +1417,8 @@ public class ComponentUpgrade : MonoBehaviour {
 				procMount = procMount + (procMount * 0.5f / 10.0f);
 			}
 			float procTime = _fVehicleProcTime [iType - 10];
-			if (_userInfo._iAccesaryLevel [6] > 0) {
-				procTime = procTime - (procTime * (0.1f*_userInfo._iAccesaryLevel[6]) / 10f);
+			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryMoney] > 0) {
+				procTime = procTime - (procTime * (0.1f*_userInfo._iAccesaryLevel[(int)UserInfo.eAccesaryIndex._eAccesaryMoney]) / 10f);
 			}
 			float tempTime = procTime;
 			if (_userInfo._iLocaleIdx == 0) {
@@ -1520,8 +1520,8 @@ public class ComponentUpgrade : MonoBehaviour {
             float fOriginalPrice = a * Mathf.Pow(stage, b) * c;
             fOriginalPrice *= mul;
             stage = fOriginalPrice;
-            if (_userInfo._iAccesaryLevel[10] > 0) {
-                stage = stage + (stage * (0.5f * _userInfo._iAccesaryLevel[10]) / 10f);
+            if (_userInfo._iAccesaryLevel[(int)UserInfo.eAccesaryIndex._eAccesaryMedalBuff] > 0) {
+                stage = stage + (stage * (0.5f * _userInfo._iAccesaryLevel[(int)UserInfo.eAccesaryIndex._eAccesaryMedalBuff]) / 10f);
             }
             _userInfo._lableMedalRivival.text = "+" + stage.ToString("N0") + "\n(-20% ~ +30%)";
         }
