@@ -383,7 +383,6 @@ public class OnePushMan : MonoBehaviour {
             return;
 
         int iSkillIndex = 0;
-        string Tempstr = "Skill";
         if (go.name == "skillUse1")
         {
             iSkillIndex = 0;
@@ -425,12 +424,12 @@ public class OnePushMan : MonoBehaviour {
             iSkillIndex = 9;
         }
 
-        Tempstr = "Skill" + (iSkillIndex + 1);
+        string strSkillTrigger = "Skill" + (iSkillIndex + 1);
 
         _fPlayerSkillCurTime[iSkillIndex] = 0;
 
         //스킬 모션 넣기.
-        _animSkill.SetTrigger(Tempstr);
+        _animSkill.SetTrigger(strSkillTrigger);
 
 
         int iDamageCount = Random.Range(1, 11);

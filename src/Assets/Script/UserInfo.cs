@@ -653,9 +653,6 @@ public class UserInfo : MonoBehaviour {
 			texts[5].text = fValue.ToString("N1") + "%";
 		}
 
-		int	iMedalBoom;
-		iMedalBoom = _playerStatLevel[5] / 10;
-
 		checkStoryPopup();
 
 		if(Advertisement.IsReady())
@@ -793,9 +790,6 @@ public class UserInfo : MonoBehaviour {
 			PlayerPrefs.SetInt("RatingState", 0);
 			PlayerPrefs.SetInt("FBState", 0);
 		}
-
-		float	fVersion;
-		fVersion = PlayerPrefs.GetFloat("Version");
 
 		playerStep = PlayerPrefs.GetInt("playerStep");
 		playerStage = PlayerPrefs.GetInt("playerStage");
@@ -1013,8 +1007,6 @@ public class UserInfo : MonoBehaviour {
 
 	public void SetTimeSlow()
 	{
-		float	fTime = Time.timeScale;  	
-
 		if(_iFeaverEnable == 1)
 		{
 			Time.timeScale = 0.25f;
@@ -1547,10 +1539,6 @@ public class UserInfo : MonoBehaviour {
 		_goRevivalPopup.SetActive(false);
 
 		string	strVicle = "";
-		int	iLevel = 1 + _playerStatLevel[0] + _playerStatLevel[2] + _playerStatLevel[1] + _playerStatLevel[6] + _playerStatLevel[3] + _playerStatLevel[4] + _playerStatLevel[5];
-		for (int i = 0; i < 10; i++) {
-			iLevel+= _iSkillLevel[i];
-		}
 
 		PlayerPrefs.SetInt("playerLevel", 1);
 		PlayerPrefs.SetInt("playerStep", 0);
@@ -1589,8 +1577,6 @@ public class UserInfo : MonoBehaviour {
 		reductionRate *= Max;
 		fStage = reductionRate;
 		fStage *= fPlusStage;
-
-		float	fMedalBuff = 1.0f;
 
 		if(_iAccesaryLevel[(int)eAccesaryIndex._eAccesaryMedalBuff] > 0)
 		{

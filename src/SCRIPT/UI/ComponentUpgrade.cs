@@ -1288,10 +1288,8 @@ public class ComponentUpgrade : MonoBehaviour {
 		if (_userInfo._iScrollTabIndex != 0) {
 			return;
 		}
-        double price = iUpgradePrise;
-
-		if (_userInfo.PlayerCoinMount >= price) {
-			_userInfo.PlayerCoinMount -= price;
+		if (_userInfo.PlayerCoinMount >= iUpgradePrise) {
+			_userInfo.PlayerCoinMount -= iUpgradePrise;
             _userInfo.UpgradePlayerLevel ( iType );
 			_userInfo.ShowUpgradeEffect();
 			ReloadScrollView();
@@ -1420,13 +1418,12 @@ public class ComponentUpgrade : MonoBehaviour {
 			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryMoney] > 0) {
 				procTime = procTime - (procTime * (0.1f*_userInfo._iAccesaryLevel[(int)UserInfo.eAccesaryIndex._eAccesaryMoney]) / 10f);
 			}
-			float tempTime = procTime;
 			if (_userInfo._iLocaleIdx == 0) {
-				labelDesc.text = tempTime + " " + UserInfo.GetInstance().GetStringWithID(125) + " " + procMount + UserInfo.GetInstance().GetStringWithID(126);
+				labelDesc.text = procTime + " " + UserInfo.GetInstance().GetStringWithID(125) + " " + procMount + UserInfo.GetInstance().GetStringWithID(126);
 			} else {
-				labelDesc.text = "Get " + procMount + "G / " + tempTime + "sec";
+				labelDesc.text = "Get " + procMount + "G / " + procTime + "sec";
 			}
-			float fMount = vehicleTime * (procMount / tempTime);
+			float fMount = vehicleTime * (procMount / procTime);
 			vehicleTime = 0.0f;
 			_userInfo._fCurMakeMount [iType - 10] += fMount;
 			ReadyToGet = 0;
@@ -1462,8 +1459,7 @@ public class ComponentUpgrade : MonoBehaviour {
 				return;
 			}
 			if (iType > 33) {
-				int type = iType - 34;
-				if (_userInfo._playerItemEnable [type] == 1) {
+				if (_userInfo._playerItemEnable [iType - 34] == 1) {
 					if (bVBaseBool) {
 						goMedal.SetActive (false);
 					}
@@ -1513,12 +1509,10 @@ public class ComponentUpgrade : MonoBehaviour {
             _userInfo._goRevivalPopup.SetActive(true);
 
             float stage = _userInfo.playerStage / 7.5f;
-            float mul = 1;
             float a = 0.7f;
             float b = 1.7f;
             float c = 100;
             float fOriginalPrice = a * Mathf.Pow(stage, b) * c;
-            fOriginalPrice *= mul;
             stage = fOriginalPrice;
             if (_userInfo._iAccesaryLevel[(int)UserInfo.eAccesaryIndex._eAccesaryMedalBuff] > 0) {
                 stage = stage + (stage * (0.5f * _userInfo._iAccesaryLevel[(int)UserInfo.eAccesaryIndex._eAccesaryMedalBuff]) / 10f);
