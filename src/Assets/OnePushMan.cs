@@ -360,10 +360,10 @@ public class OnePushMan : MonoBehaviour {
     {
         yield return new WaitForSeconds(fTime);
 
-        GameObject gos = (GameObject)Instantiate(_userInfo._goDamageEffect);
-        gos.SetActive(true);
+        GameObject goEffect = (GameObject)Instantiate(_userInfo._goDamageEffect);
+        goEffect.SetActive(true);
 
-        gos.GetComponent<DamageEffect>().SetEffectInfo();
+        goEffect.GetComponent<DamageEffect>().SetEffectInfo();
 
         int iAudioIndex = Random.Range(0, 1);
         _audioSource.PlayOneShot(_clipDamageEffect[iAudioIndex]);

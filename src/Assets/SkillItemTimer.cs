@@ -20,9 +20,9 @@ public class SkillItemTimer : MonoBehaviour {
 	void Update () {
 
         float fCurTime = _OPM._fPlayerSkillCurTime[_iIndex];
-        float sMaxTime = _OPM.GetWaitTime(_iIndex);
+        float fMaxTime = _OPM.GetWaitTime(_iIndex);
 
-        float fCurPercent = 1.0f - (fCurTime / sMaxTime);
+        float fCurPercent = 1.0f - (fCurTime / fMaxTime);
 
         _slider.value = fCurPercent;
 

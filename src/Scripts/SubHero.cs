@@ -153,7 +153,7 @@ public class SubHero : MonoBehaviour {
 
 		_spriteRender[4].enabled = true;
 	}
-	int iAttStaps = 0;
+	int iAttSteps = 0;
 	// Update is called once per frame
 	void Update () {
 
@@ -170,8 +170,8 @@ public class SubHero : MonoBehaviour {
 			_fAttackProcTime += Time.deltaTime;
 			if(_fAttackProcTime > fAttCoolTime)
 			{
-				iAttStaps++;
-				if(iAttStaps % 2 == 0)
+				iAttSteps++;
+				if(iAttSteps % 2 == 0)
 				{
 							_anim.Play("SubHeroAttack1");
 				}

@@ -153,7 +153,7 @@ public class MinionObject : MonoBehaviour {
 	{	
 		if(fVital <= 0) return;				// 죽은몹이면 return
 
-		ulong _fDamage = (ulong)ai_fDamage;	// damage = 모험가의 공격력 Sender
+		ulong fDamage = (ulong)ai_fDamage;	// damage = 모험가의 공격력 Sender
 		if(null == _userInfo)	_userInfo = UserInfo.GetInstance();
 		if(null == _OPM)	_OPM = _userInfo.GetComponent<OnePushMan>();
 
@@ -166,24 +166,24 @@ public class MinionObject : MonoBehaviour {
 		if (iRandId < _userInfo.GetCriticalPercentage())
 		{
 			double iCriticalDamage = _userInfo.GetCriticalDamage();
-			double fChangeCri = (_fDamage * (iCriticalDamage / 100));
-			_fDamage += (ulong)fChangeCri;
+			double fChangeCri = (fDamage * (iCriticalDamage / 100));
+			fDamage += (ulong)fChangeCri;
 			iCri = 1;
 		}
 
-		if (_fDamage > long.MaxValue)
+		if (fDamage > long.MaxValue)
 		{
-			_fDamage = long.MaxValue;
+			fDamage = long.MaxValue;
 		}
 
-		// VitiD
-		if (_fDamage > fVital)
+		// Vital
+		if (fDamage > fVital)
 		{
 			fVital = 0;
 		}
 		else
 		{
-			fVital = (fVital - _fDamage);
+			fVital = (fVital - fDamage);
 		}
 
 		if(fVital < 0) 		fVital = 0;				// LessThan 0면 자름
@@ -200,7 +200,7 @@ public class MinionObject : MonoBehaviour {
 		{
 			iDamageType = 1;
 		}
-		goDamageText.GetComponent<FloatingText>().SetDisplayDamage((long)_fDamage,iDamageType);
+		goDamageText.GetComponent<FloatingText>().SetDisplayDamage((long)fDamage,iDamageType);
 
 		if( iSkill==1 || iCri == 1)			
 		{
@@ -265,8 +265,8 @@ public class MinionObject : MonoBehaviour {
 			// 보스몹 체크
 			if(_iBossMinion == 1)
 			{
-				GameObject _tmpReward = (GameObject) Instantiate(Resources.Load("Prefebs/BossDead"));
-				_tmpReward.GetComponent<BossDeadScript>().SetRun();
+				GameObject goBossDead = (GameObject) Instantiate(Resources.Load("Prefebs/BossDead"));
+				goBossDead.GetComponent<BossDeadScript>().SetRun();
 			}
 
 			// 스토리 마지막 체크
@@ -479,7 +479,7 @@ public class MinionObject : MonoBehaviour {
 		int iStage = _userInfo.playerStage;
 		_iLevel=1;
 		int iMinionCoinRand=1;
-		// VitiD 체력 설정
+		// Vital 체력 설정
 		int iNowStep = _userInfo.playerStep/10;
 		iNowStep += _userInfo.playerStage*8 + 1;
 		fVital = (ulong)(10.5f * Mathf.Pow(1.132134f, Mathf.Min(iNowStep, 130)) + Mathf.Pow(1.06f,Mathf.Max(iNowStep-130,0)));
@@ -517,7 +517,7 @@ public class MinionObject : MonoBehaviour {
 			minionCoin = _enemyCoinArray[iStage];
 		}
 
-		// VitiD 최대 체력 저장
+		// Vital 최대 체력 저장
 		fVitalMax = fVital;
 
 		// 몹 보상금 계산

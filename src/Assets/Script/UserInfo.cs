@@ -65,7 +65,7 @@ public class UserInfo : MonoBehaviour {
 	public int[] _iVehicleLevel = new int[10];
 	public float[] _fCurMakeMount = new float[10];
 	private float[] _fMaxMakeTime = new float[10]{120f, 300f, 500f, 1500f, 3000f, 5000f, 8000f, 15000f, 30000f, 5000f};
-	private float[]	_iVehicleUpMount = new float[10]{120, 250, 600f, 1500f, 3500f, 5500f, 9000f, 20000f, 35000f, 50000f};
+	private float[]	_fVehicleUpMount = new float[10]{120, 250, 600f, 1500f, 3500f, 5500f, 9000f, 20000f, 35000f, 50000f};
 
 	public GameObject[]	_goVehicle;
 
@@ -202,7 +202,7 @@ public class UserInfo : MonoBehaviour {
 
 	public double GetVehicleUpMount(int iIndex)
 	{
-		return _iVehicleUpMount[iIndex];
+		return _fVehicleUpMount[iIndex];
 	}
 
 	public void OnPushFeaverButton(GameObject go)
@@ -328,28 +328,28 @@ public class UserInfo : MonoBehaviour {
 			ReDrawAll = 0;
 		}
 
-		int	iLast;
+		int	iItem;
 
-		for (iLast = 0; iLast < 9; iLast++) {
-			if(_playerItemEnable[iLast] == 1)
+		for (iItem = 0; iItem < 9; iItem++) {
+			if(_playerItemEnable[iItem] == 1)
 			{
 				float	fMaxTime;
-				_playerItemCurTime[iLast] += Time.deltaTime;
+				_playerItemCurTime[iItem] += Time.deltaTime;
 
 				fMaxTime = 300.0f;
 
-				if(iLast == 8)
+				if(iItem == 8)
 				{
 					fMaxTime = 600.0f;
 				}
-				else if(iLast > 5)
+				else if(iItem > 5)
 				{
 					fMaxTime = 1800.0f;
 				}
 
-				if(_playerItemCurTime[iLast] > fMaxTime)
+				if(_playerItemCurTime[iItem] > fMaxTime)
 				{
-					_playerItemCurTime[iLast] = _playerItemEnable[iLast] = 0;
+					_playerItemCurTime[iItem] = _playerItemEnable[iItem] = 0;
 				}
 			}
 		}
@@ -480,7 +480,7 @@ public class UserInfo : MonoBehaviour {
 			PlayerPrefs.SetInt("SoundEnable", _iSoundEnable);
 			PlayerPrefs.SetInt("OPMType", _iOPMType);
 
-			string	strVicle = "";
+			string	strVehicle = "";
 			string  strMax = "";
 			string	strCoustum = "";
 			string	strItem = "";
@@ -502,8 +502,8 @@ public class UserInfo : MonoBehaviour {
 
 			for (int i = 0; i < 10; i++)
 			{
-				strVicle = "VehicleLevel" + i;
-				PlayerPrefs.SetInt(strVicle, _iVehicleLevel[i]);
+				strVehicle = "VehicleLevel" + i;
+				PlayerPrefs.SetInt(strVehicle, _iVehicleLevel[i]);
 
 				strMax = "CurMakeMount" + i;
 				PlayerPrefs.SetFloat(strMax, _fCurMakeMount[i]);
@@ -706,7 +706,7 @@ public class UserInfo : MonoBehaviour {
 		int	iAvailPlay;
 		iAvailPlay = PlayerPrefs.GetInt("PrePlay");
 
-		string	strVicle = "";
+		string	strVehicle = "";
 		string  strMax = "";
 		string	strCoustum = "";
 		string	strItem = "";
@@ -748,12 +748,12 @@ public class UserInfo : MonoBehaviour {
 
 			for (int i = 0; i < 10; i++)
 			{
-				strVicle = "VehicleLevel" + i;
-				PlayerPrefs.SetInt(strVicle, 0);
+				strVehicle = "VehicleLevel" + i;
+				PlayerPrefs.SetInt(strVehicle, 0);
 
 				if(i == 0)
 				{
-					PlayerPrefs.SetInt(strVicle, 1);
+					PlayerPrefs.SetInt(strVehicle, 1);
 				}
 
 				strMax = "CurMakeMount" + i;
@@ -809,7 +809,7 @@ public class UserInfo : MonoBehaviour {
 		_iSoundEnable = PlayerPrefs.GetInt("SoundEnable");
 		_iOPMType = PlayerPrefs.GetInt("OPMType");
 
-		strVicle = "";
+		strVehicle = "";
 		strMax = "";
 		strCoustum = "";
 		strItem = "";
@@ -836,8 +836,8 @@ public class UserInfo : MonoBehaviour {
 
 		for (int i = 0; i < 10; i++)
 		{
-			strVicle = "VehicleLevel" + i;
-			_iVehicleLevel[i]= PlayerPrefs.GetInt(strVicle);
+			strVehicle = "VehicleLevel" + i;
+			_iVehicleLevel[i]= PlayerPrefs.GetInt(strVehicle);
 
 			strMax = "CurMakeMount" + i;
 			_fCurMakeMount[i]= PlayerPrefs.GetFloat(strMax);
@@ -989,10 +989,10 @@ public class UserInfo : MonoBehaviour {
 		}
 	}
 
-	public void SetBtnEnable(int iInxdex)
+	public void SetBtnEnable(int iIndex)
 	{
 		for (int i = 0; i < _btnSubs.Length; i++) {
-			if(i == iInxdex)
+			if(i == iIndex)
 			{
 				_btnSubs[i].GetComponent<UISprite>().color = Color.white;
 			}
@@ -1002,7 +1002,7 @@ public class UserInfo : MonoBehaviour {
 			}
 		}
 
-		_iScrollTabIndex = iInxdex;
+		_iScrollTabIndex = iIndex;
 	}
 
 	public void SetTimeSlow()
@@ -1099,48 +1099,48 @@ public class UserInfo : MonoBehaviour {
 
 	public double GetCriticalPercentage()
 	{
-		double	iCri;
-		iCri = _playerStatLevel[(int)ePlayerStatLevel._ePlayerCriticalLevel];
+		double	dCri;
+		dCri = _playerStatLevel[(int)ePlayerStatLevel._ePlayerCriticalLevel];
 
 		if(_playerCostumEnable[1] > 0)
 		{
-			iCri =iCri +  iCri * 1 / 10;
+			dCri =dCri +  dCri * 1 / 10;
 		}
 		if(_playerItemEnable[2] > 0)   
 		{
-			iCri = iCri +  iCri * 5 / 10;
+			dCri = dCri +  dCri * 5 / 10;
 		}
 
 		if(_iAccesaryLevel[(int)(eAccesaryIndex._eAccesaryRing)] > 0)
 		{
-			iCri =iCri +  iCri * (0.1f * _iAccesaryLevel[(int)(eAccesaryIndex._eAccesaryRing)]) / 10;
+			dCri =dCri +  dCri * (0.1f * _iAccesaryLevel[(int)(eAccesaryIndex._eAccesaryRing)]) / 10;
 		}
 
-		return iCri;
+		return dCri;
 	}
 
 	public double GetCriticalDamage()
 	{
-		double	iCriDa;
+		double	dCriDa;
 
-		iCriDa = _playerStatLevel[(int)ePlayerStatLevel._ePlayerDamageLevel];
+		dCriDa = _playerStatLevel[(int)ePlayerStatLevel._ePlayerDamageLevel];
 		if(_playerItemEnable[4] == 1)
 		{
-			iCriDa *= 2;
+			dCriDa *= 2;
 		}
 
 		if(_playerCostumEnable[2] > 0)
 		{
-			iCriDa = iCriDa + iCriDa * 1.5f / 10;
+			dCriDa = dCriDa + dCriDa * 1.5f / 10;
 		}
-		iCriDa *= 3f;
+		dCriDa *= 3f;
 
 		if(_iAccesaryLevel[(int)(eAccesaryIndex._eAccesarySword)] > 0)
 		{
-			iCriDa = iCriDa + iCriDa * (0.3f * _iAccesaryLevel[(int)(eAccesaryIndex._eAccesarySword)]) / 10;
+			dCriDa = dCriDa + dCriDa * (0.3f * _iAccesaryLevel[(int)(eAccesaryIndex._eAccesarySword)]) / 10;
 		}
 
-		return iCriDa;
+		return dCriDa;
 	}
 
 	public void DrawDesc(string str, Color color)
@@ -1161,7 +1161,7 @@ public class UserInfo : MonoBehaviour {
 		{
 			if(_iVehicleLevel[iIndex - 10] > 0)
 			{
-				_fMaxMakeTime[iIndex - 10] += _iVehicleUpMount[iIndex - 10];
+				_fMaxMakeTime[iIndex - 10] += _fVehicleUpMount[iIndex - 10];
 			}
 
 			if(iIndex == 19)
@@ -1538,7 +1538,7 @@ public class UserInfo : MonoBehaviour {
 	{
 		_goRevivalPopup.SetActive(false);
 
-		string	strVicle = "";
+		string	strVehicle = "";
 
 		PlayerPrefs.SetInt("playerLevel", 1);
 		PlayerPrefs.SetInt("playerStep", 0);
@@ -1557,8 +1557,8 @@ public class UserInfo : MonoBehaviour {
 		float[] fMaxTime = new float[]{120.0f, 300.0f, 500.0f, 1500.0f, 3000.0f, 5000.0f, 8000.0f, 15000.0f, 30000.0f, 5000.0f};
 		for (int i = 0; i < 10; i++)
 		{
-			strVicle = "VehicleLevel" + i;
-			PlayerPrefs.SetInt(strVicle, 0);
+			strVehicle = "VehicleLevel" + i;
+			PlayerPrefs.SetInt(strVehicle, 0);
 
 			string strSkill = "SkillLevel" + i;
 			PlayerPrefs.SetInt(strSkill, 0);

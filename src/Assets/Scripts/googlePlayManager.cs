@@ -411,22 +411,22 @@ public class googlePlayManager : MonoBehaviour {
         sb.Append(PlayerPrefs.GetInt("OPMType").ToString());
         sb.Append(",");
 
-        string vehilcekkey = string.Empty;
-        string keydd;
-        string keyFloat;
+        string keyVehicle = string.Empty;
+        string keyAccesary;
+        string keyMakeMount;
         for (int i = 0; i < 11; i++) {
-            keydd = "AccesaryLevel" + i;
-            sb.Append(PlayerPrefs.GetInt(keydd).ToString());
+            keyAccesary = "AccesaryLevel" + i;
+            sb.Append(PlayerPrefs.GetInt(keyAccesary).ToString());
             sb.Append(",");
         }
 
         for (int i = 0; i < 10; i++) {
             
-            vehilcekkey = "VehicleLevel" + i;
-            sb.Append(PlayerPrefs.GetInt(vehilcekkey).ToString());
+            keyVehicle = "VehicleLevel" + i;
+            sb.Append(PlayerPrefs.GetInt(keyVehicle).ToString());
             sb.Append(",");
-            keyFloat = "CurMakeMount" + i;
-            sb.Append(PlayerPrefs.GetFloat(keyFloat).ToString(CultureInfo.InvariantCulture));
+            keyMakeMount = "CurMakeMount" + i;
+            sb.Append(PlayerPrefs.GetFloat(keyMakeMount).ToString(CultureInfo.InvariantCulture));
             sb.Append(",");
             if (i <9) {
                 string keyitem ="itemEnable"+i;

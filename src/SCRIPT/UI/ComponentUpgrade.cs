@@ -34,8 +34,8 @@ public class ComponentUpgrade : MonoBehaviour {
 	double iUpgradePrise;				// Upgrade Price
 	int _iMaxLevel;						// is Max Level
 	// for vehicle
-	int[] _fVehicleProcTime = new int[] {20,30,40,45,45,50,55,58,65,70}; // one time making sec
-	bool bVBaseBool;
+	int[] _iVehicleProcTime = new int[] {20,30,40,45,45,50,55,58,65,70}; // one time making sec
+	bool bShowMedal;
 
 	public int ReadyToGet;
 	public GameObject _goSkillBtn;
@@ -51,7 +51,7 @@ public class ComponentUpgrade : MonoBehaviour {
 		Invoke ("ReloadScrollView", 1.0f);
 		strBaseTxt = labelDesc.text;
 		if (goMedal != null) {
-			bVBaseBool = goMedal.activeSelf;
+			bShowMedal = goMedal.activeSelf;
 		}
 	}
 
@@ -438,10 +438,10 @@ public class ComponentUpgrade : MonoBehaviour {
 				iUpgradePrise = _iCostumePrise [iType - 20];
 			}
             {
-                int data = (iType - 20);
-            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + data);
-            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + data);
-            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + data);
+                int costumeIndex = (iType - 20);
+            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + costumeIndex);
+            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + costumeIndex);
+            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + costumeIndex);
             }
 			break;
 		case 21:
@@ -463,10 +463,10 @@ public class ComponentUpgrade : MonoBehaviour {
 				iUpgradePrise = _iCostumePrise [iType - 20];
 			}
             {
-                int data = (iType - 20);
-            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + data);
-            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + data);
-            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + data);
+                int costumeIndex = (iType - 20);
+            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + costumeIndex);
+            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + costumeIndex);
+            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + costumeIndex);
             }
 			break;
 		case 22:
@@ -488,10 +488,10 @@ public class ComponentUpgrade : MonoBehaviour {
 				iUpgradePrise = _iCostumePrise [iType - 20];
 			}
             {
-                int data = (iType - 20);
-            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + data);
-            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + data);
-            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + data);
+                int costumeIndex = (iType - 20);
+            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + costumeIndex);
+            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + costumeIndex);
+            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + costumeIndex);
             }
 			break;
 		case 23:
@@ -513,10 +513,10 @@ public class ComponentUpgrade : MonoBehaviour {
 				iUpgradePrise = _iCostumePrise [iType - 20];
 			}
             {
-                int data = (iType - 20);
-            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + data);
-            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + data);
-            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + data);
+                int costumeIndex = (iType - 20);
+            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + costumeIndex);
+            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + costumeIndex);
+            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + costumeIndex);
             }
 			break;
 		case 24:
@@ -538,10 +538,10 @@ public class ComponentUpgrade : MonoBehaviour {
 				iUpgradePrise = _iCostumePrise [iType - 20];
 			}
             {
-                int data = (iType - 20);
-            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + data);
-            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + data);
-            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + data);
+                int costumeIndex = (iType - 20);
+            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + costumeIndex);
+            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + costumeIndex);
+            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + costumeIndex);
             }
 			break;
 		case 25:
@@ -563,10 +563,10 @@ public class ComponentUpgrade : MonoBehaviour {
 				iUpgradePrise = _iCostumePrise [iType - 20];
 			}
             {
-                int data = (iType - 20);
-            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + data);
-            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + data);
-            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + data);
+                int costumeIndex = (iType - 20);
+            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + costumeIndex);
+            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + costumeIndex);
+            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + costumeIndex);
             }
 			break;
 		case 26:
@@ -588,10 +588,10 @@ public class ComponentUpgrade : MonoBehaviour {
 				iUpgradePrise = _iCostumePrise [iType - 20];
 			}
             {
-                int data = (iType - 20);
-            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + data);
-            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + data);
-            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + data);
+                int costumeIndex = (iType - 20);
+            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + costumeIndex);
+            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + costumeIndex);
+            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + costumeIndex);
             }
 			break;
 		case 27:
@@ -613,10 +613,10 @@ public class ComponentUpgrade : MonoBehaviour {
 				iUpgradePrise = _iCostumePrise [iType - 20];
 			}
             {
-                int data = (iType - 20);
-            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + data);
-            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + data);
-            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + data);
+                int costumeIndex = (iType - 20);
+            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + costumeIndex);
+            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + costumeIndex);
+            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + costumeIndex);
             }
 			break;
 		case 28:
@@ -638,10 +638,10 @@ public class ComponentUpgrade : MonoBehaviour {
 				iUpgradePrise = _iCostumePrise [iType - 20];
 			}
             {
-                int data = (iType - 20);
-            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + data);
-            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + data);
-            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + data);
+                int costumeIndex = (iType - 20);
+            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + costumeIndex);
+            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + costumeIndex);
+            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + costumeIndex);
             }
 			break;
 		case 29:
@@ -663,10 +663,10 @@ public class ComponentUpgrade : MonoBehaviour {
 				iUpgradePrise = _iCostumePrise [iType - 20];
 			}
             {
-                int data = (iType - 20);
-            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + data);
-            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + data);
-            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + data);
+                int costumeIndex = (iType - 20);
+            	labelLevel.text = UserInfo.GetInstance().GetStringWithID(142 + costumeIndex);
+            	labelEffect.text = UserInfo.GetInstance().GetStringWithID(109 + costumeIndex);
+            	labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(149 + costumeIndex);
             }
 			break;
 
@@ -846,10 +846,10 @@ public class ComponentUpgrade : MonoBehaviour {
     OnePushMan _OPM;
     int _iFirstUP = 0;
 	void DrawSkillTouchIcon() {		// Button
-		int iLevel = iType - 40;
+		int iSkillIndex = iType - 40;
 
 		if (_goSkillBtn != null) {
-    		if (_OPM._iPlayerReadyToSkill [iLevel] == 1) {
+    		if (_OPM._iPlayerReadyToSkill [iSkillIndex] == 1) {
     			_goSkillBtn.GetComponent<BoxCollider> ().enabled = true;
     			_goSkillBtn.GetComponent<UISprite> ().color = Color.white;
     			_labelTouch.text = UserInfo.GetInstance().GetStringWithID(3);
@@ -859,7 +859,7 @@ public class ComponentUpgrade : MonoBehaviour {
                     _OPM.PlayCoinGetSound(UserInfo.eClipIndexForGameview._eClipSkillRefresh);
                 }
 
-                if ( _userInfo._iSkillLevel[iLevel] >= 10 )
+                if ( _userInfo._iSkillLevel[iSkillIndex] >= 10 )
                 {
                     _OPM.OnPushSkillUse(_goSkillBtn);
                 }
@@ -873,14 +873,14 @@ public class ComponentUpgrade : MonoBehaviour {
 	}
 
 	void DrawSkillComponet() {
-		int current_loading = _userInfo._iSkillLevel[iType - 40];
+		int currentLevel = _userInfo._iSkillLevel[iType - 40];
 
 		if (iType == 40) {
 			if (_userInfo.PlayerCoinMount >= iUpgradePrise) {
 				btnIcon.GetComponent<BoxCollider> ().enabled = true;
 				btnIcon.GetComponent<UISprite> ().color = Color.white;
 				_spriteBG.GetComponent<UISprite>().color = Color.white;
-				if (current_loading >= iSkillMaxLevel) {
+				if (currentLevel >= iSkillMaxLevel) {
 					_labelBuy.text = UserInfo.GetInstance().GetStringWithID(50);
 				} else {
 					_labelBuy.text = string.Empty;
@@ -893,8 +893,8 @@ public class ComponentUpgrade : MonoBehaviour {
 			}
 			return;
 		} else {
-			int prev_loading = _userInfo._iSkillLevel[iType - 41];
-			if (prev_loading < 7) {
+			int prevLevel = _userInfo._iSkillLevel[iType - 41];
+			if (prevLevel < 7) {
 				btnIcon.GetComponent<BoxCollider> ().enabled = false;
 				btnIcon.GetComponent<UISprite> ().color = Color.grey;
 				_spriteBG.GetComponent<UISprite>().color = new Color32(190, 190, 190, 255);
@@ -904,7 +904,7 @@ public class ComponentUpgrade : MonoBehaviour {
 					btnIcon.GetComponent<BoxCollider>().enabled = true;
 					btnIcon.GetComponent<UISprite>().color = Color.white;
 					_spriteBG.GetComponent<UISprite>().color = Color.white;
-					if(current_loading >= iSkillMaxLevel ) {
+					if(currentLevel >= iSkillMaxLevel ) {
 						_labelBuy.text = UserInfo.GetInstance().GetStringWithID(50);
 					} else {
 						_labelBuy.text = string.Empty;
@@ -921,13 +921,13 @@ public class ComponentUpgrade : MonoBehaviour {
 
 	void SetAccesaryComponent(int iType) { // 50 ~ 60
 		Debug.Log ("type = " + iType);
-		int current_loading = _userInfo._iAccesaryLevel[iType];
+		int currentLevel = _userInfo._iAccesaryLevel[iType];
 		if (iType == 0) {
 			labelLevel.text = UserInfo.GetInstance().GetStringWithID(62 + iType) + " LV." + _userInfo._iRevivalCount + "   +(" + UserInfo.GetInstance().GetStringWithID(51) + _userInfo._iAccesaryLevel[(int)UserInfo.eAccesaryIndex._eAccesaryMedalBuff]*5 + "%)";
 		} else if (iType == 10) {
-			labelLevel.text = UserInfo.GetInstance().GetStringWithID(62 + iType) + " LV." + current_loading + " (" + _userInfo._iAccesaryLevel [iType]*5 + "%)";
+			labelLevel.text = UserInfo.GetInstance().GetStringWithID(62 + iType) + " LV." + currentLevel + " (" + _userInfo._iAccesaryLevel [iType]*5 + "%)";
 		} else {
-			labelLevel.text = UserInfo.GetInstance().GetStringWithID(62 + iType) + " LV." + current_loading + "/" + _iAccesaryMax [iType] + " (+"+ _userInfo._iAccesaryLevel [iType] + "%)";
+			labelLevel.text = UserInfo.GetInstance().GetStringWithID(62 + iType) + " LV." + currentLevel + "/" + _iAccesaryMax [iType] + " (+"+ _userInfo._iAccesaryLevel [iType] + "%)";
 		}
 		float upgradePrise = _iAccesaryPrise [iType];
 		float mul = 0.0f;
@@ -954,8 +954,8 @@ public class ComponentUpgrade : MonoBehaviour {
 
 	int iSkillMaxLevel = 30;
     void SetSkillComponent(int iType) {
-		int current_loading = _userInfo._iSkillLevel[iType];
-		labelLevel.text = UserInfo.GetInstance().GetStringWithID(1) + current_loading + "/30";
+		int currentLevel = _userInfo._iSkillLevel[iType];
+		labelLevel.text = UserInfo.GetInstance().GetStringWithID(1) + currentLevel + "/30";
 		labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(118 ) + UserInfo.GetInstance().GetComponent<OnePushMan>()._fPlayerSkillUpgrade[iType] + "%";
         iUpgradePrise = GetPriseForUpgradeForSkill(_userInfo._iSkillLevel[iType]);
 
@@ -965,8 +965,8 @@ public class ComponentUpgrade : MonoBehaviour {
 			iUpgradePrise = iUpgradePrise - (iUpgradePrise * (0.1 * _userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryKitchen]) / 10f);
 		}
 		if (iType != 0) {
-			int prev_loading = _userInfo._iSkillLevel[iType - 1];
-			if (prev_loading < 7) {
+			int prevLevel = _userInfo._iSkillLevel[iType - 1];
+			if (prevLevel < 7) {
 				labelEffect.text = UserInfo.GetInstance().GetStringWithID(52);
 				labelCost.text = UserInfo.GetInstance().GetStringWithID(119);
                 return;
@@ -975,7 +975,7 @@ public class ComponentUpgrade : MonoBehaviour {
 		float skillPrc = _OPM.GetSkillPercentage(iType);
 		float skillTime = _OPM.GetWaitTime(iType);
         labelEffect.text = UserInfo.GetInstance().GetStringWithID(120) + skillPrc + UserInfo.GetInstance().GetStringWithID(53) + skillTime.ToString("N1") + UserInfo.GetInstance().GetStringWithID(54);
-		if (current_loading == iSkillMaxLevel) {
+		if (currentLevel == iSkillMaxLevel) {
 			labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(121);
 			labelCost.text = UserInfo.GetInstance().GetStringWithID(121);
 		} else {
@@ -1233,41 +1233,41 @@ public class ComponentUpgrade : MonoBehaviour {
 	}
 
 	double GetPriseForUpgradeForVehicle(int iLevel) {
-		int startIndex = iType - 10;
+		int vehicleIndex = iType - 10;
 		float[] a = { 0.5f, 0.5f, 0.6f, 0.6f, 0.6f, 0.6f, 0.6f, 0.6f, 0.52f, 0.53f };
 		float[] b = { 1.56f, 1.651f, 1.71f, 1.56f, 1.56f, 1.61f, 1.6f , 1.58f, 1.51f, 1.52f };
 		float[] c = { 500f, 1500f, 3000f, 5000f, 20000f, 50000f, 100000f, 200000f, 300000f, 500000f };
 		double upgradePrise = 0.0;
 
 		float lv = iLevel + 1.0f;
-		double x = Mathf.Pow (lv, b [startIndex]);
+		double x = Mathf.Pow (lv, b [vehicleIndex]);
 
 		if (iLevel == 0) {
-			return c [startIndex];
+			return c [vehicleIndex];
 		}
 
-		upgradePrise = a [startIndex] * x;
-		upgradePrise *= c [startIndex];
+		upgradePrise = a [vehicleIndex] * x;
+		upgradePrise *= c [vehicleIndex];
 
 		return upgradePrise;
 	}
 
 	double GetPriseForUpgradeForSkill(int iLevel) {
-		int startIndex = iType - 40;
+		int skillIndex = iType - 40;
 		float[] a = { 0.5f, 0.5f, 0.5f, 0.6f, 0.6f, 0.6f, 0.6f, 0.62f, 0.62f, 0.62f };
 		float[] b = { 1.2f, 1.44f, 1.4f, 1.5f, 1.54f, 1.52f, 1.55f, 1.51f, 1.55f, 1.55f };
 		float[] c = { 1000f, 2000f, 3000f, 5000f, 8000f, 12000f, 20000f, 32000f, 50000f, 80000f };
 		double upgradePrise = 0.0;
 
 		float lv = iLevel + 1.0f;
-		double x = Mathf.Pow (lv, b [startIndex]);
+		double x = Mathf.Pow (lv, b [skillIndex]);
 
 		if (iLevel == 0) {
-			return c [startIndex];
+			return c [skillIndex];
 		}
 
-		upgradePrise = a [startIndex] * x;
-		upgradePrise *= c [startIndex];
+		upgradePrise = a [skillIndex] * x;
+		upgradePrise *= c [skillIndex];
 
 		return upgradePrise;
 	}
@@ -1414,7 +1414,7 @@ public class ComponentUpgrade : MonoBehaviour {
 			if (_userInfo._playerCostumEnable [7] > 0) {
 				procMount = procMount + (procMount * 0.5f / 10.0f);
 			}
-			float procTime = _fVehicleProcTime [iType - 10];
+			float procTime = _iVehicleProcTime [iType - 10];
 			if (_userInfo._iAccesaryLevel [(int)UserInfo.eAccesaryIndex._eAccesaryMoney] > 0) {
 				procTime = procTime - (procTime * (0.1f*_userInfo._iAccesaryLevel[(int)UserInfo.eAccesaryIndex._eAccesaryMoney]) / 10f);
 			}
@@ -1460,14 +1460,14 @@ public class ComponentUpgrade : MonoBehaviour {
 			}
 			if (iType > 33) {
 				if (_userInfo._playerItemEnable [iType - 34] == 1) {
-					if (bVBaseBool) {
+					if (bShowMedal) {
 						goMedal.SetActive (false);
 					}
 					float remainTime = 300.0f - _userInfo._playerItemCurTime [iType - 34];
 
 					labelDesc.text = UserInfo.GetInstance().GetStringWithID(61) + remainTime.ToString ("00") + " Sec";
 				} else {
-					if (bVBaseBool) {
+					if (bShowMedal) {
 						goMedal.SetActive (true);
 					}
 					labelDesc.text = UserInfo.GetInstance().GetStringWithID(299); 
