@@ -126,7 +126,7 @@ public class Setting : MonoBehaviour {
     public void OnPushCloudSaveDone()
     {
         UserInfo.GetInstance().GetComponent<OnePushMan>().PlayCoinGetSound(UserInfo.eClipIndexForGameview._eClipClick);
-        googlePlayManager.SaveToCloud1();
+        googlePlayManager.SaveToCloud();
     }
     public void OnPushCloudSaveCansel()
     {

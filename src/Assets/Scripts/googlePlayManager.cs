@@ -148,7 +148,7 @@ public class googlePlayManager : MonoBehaviour {
             });
     }
 
-    public static void SaveToCloud1()
+    public static void SaveToCloud()
     {
         UserInfo.GetInstance().SetCloudSettingState(UserInfo.eServerGameResult._eServerResultConnecting, 0);
         if (!PlayGamesPlatform.Instance.localUser.authenticated)
