@@ -955,7 +955,7 @@ public class ComponentUpgrade : MonoBehaviour {
 	int iSkillMaxLevel = 30;
     void SetSkillComponent(int iType) {
 		int currentLevel = _userInfo._iSkillLevel[iType];
-		labelLevel.text = UserInfo.GetInstance().GetStringWithID(1) + currentLevel + "/30";
+		labelLevel.text = UserInfo.GetInstance().GetStringWithID(1) + currentLevel + "/" + iSkillMaxLevel;
 		labelEffectPlus.text = UserInfo.GetInstance().GetStringWithID(118 ) + UserInfo.GetInstance().GetComponent<OnePushMan>()._fPlayerSkillUpgrade[iType] + "%";
         iUpgradePrise = GetPriseForUpgradeForSkill(_userInfo._iSkillLevel[iType]);
 
